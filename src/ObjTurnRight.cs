@@ -1,0 +1,23 @@
+using UnityEngine;
+[System.Serializable]
+public class ObjTurnRight : MonoBehaviour {
+	public float Angular;
+	// Use this for initialization
+	public ObjTurnRight()
+	{
+		Angular = 270;
+	}
+	void Start () {
+	
+	}
+	void OnTriggerEnter(Collider other) {
+		if (other.tag == "Player")
+		{
+			// Assumes anything tagged Player has a GreedSeed component.
+			GreedSeed m_gman = (GreedSeed)other.gameObject.GetComponent("GreedSeed");
+			Debug.Log(m_gman);
+			m_gman.SetCameraAnglur(Angular);
+		}
+	}
+	
+}
