@@ -24,6 +24,7 @@ public class MainMenu : MonoBehaviour
 		m_ScreenWidth=Screen.currentResolution.width;
 		m_ScreenHeight=Screen.currentResolution.height;
 
+		AdjustAllUI();
 		m_Page[0].SetActive(true);
 	}
 	void Update () 
