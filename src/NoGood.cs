@@ -61,7 +61,7 @@ public class NoGood : MonoBehaviour {
 	/// <summary>
 	/// Only smoke and altar are reset. Path materials and the coin are not touched here.
 	/// </summary>
-	public void OnReStart(){
+	public void OnReStartGame(){
 		
 		m_smoke.SetActive(true);
 		m_Alter.SetActive(true);
