@@ -49,7 +49,7 @@ public class CheckPoint : MonoBehaviour
 		{
 
 			Color cc = new Color (1, 0.453f, 0.453f, 1);
-			SetColor (Color.red);
+			SetColor (cc);
 			GM.SoundPlay (0, 0);
 			m_player = other.gameObject;
 		    // The flag is set only when the player carries a GreedSeed, so a player without one
