@@ -224,13 +224,13 @@ public class ComputeScore : MonoBehaviour
 	public void PlayTheStage (int stage) 
 	{
 		string index = null;
-		// Uses the current stage and a "m_Stage" prefix, and the stage argument is not read.
-		if (m_CurrentStage < 10) 
-			index = "m_Stage00" + m_CurrentStage;   
-		else if (m_CurrentStage < 100) 
-			index = "m_Stage0" + m_CurrentStage;  
-		else if (m_CurrentStage < 1000) 
-			index = "m_Stage" + m_CurrentStage;  
+		// The scene name is "Stage" plus the three-digit stage number, e.g. 7 gives Stage007.
+		if (stage < 10) 
+			index = "Stage00" + stage;   
+		else if (stage < 100) 
+			index = "Stage0" + stage;  
+		else if (stage < 1000) 
+			index = "Stage" + stage;  
 
 		Application.LoadLevel (index);
 	}
