@@ -161,8 +161,10 @@ public class GameMain : MonoBehaviour
 	{
 		float dd = 0;
 		float rr = 0;
-		// Reduces the target to 0..360, but a negative input stays negative after %.
+		// Reduces the target to 0..360; a negative input is brought up by a full turn.
 		vv %= 360;
+		if (vv < 0)
+			vv += 360;
 		m_TargetAnglar = vv;
 		if (m_TargetAnglar != CurrentRotateY)
 		{
@@ -170,10 +172,10 @@ public class GameMain : MonoBehaviour
 			bTargetRotate = true;
 			dd = CurrentRotateY - vv;
 			rr = Mathf.Abs(dd);
-			// Takes the short way round, e.g. from 270 to 0 the raw difference 270 becomes 90, so
+			// Takes the short way round, e.g. from 270 to 0 the raw difference 270 is reversed, so
 			// the turn goes right by one step instead of three.
 			if (rr > 180)
-				dd = 360 - dd;
+				dd = -dd;
 			if (dd > 0)
 				m_Right = false;
 			else
