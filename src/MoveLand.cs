@@ -276,6 +276,16 @@ public class MoveLand : MonoBehaviour {
 		
 		
 	}
+	void OnTriggerEnter(Collider other){
+		if(other.tag=="Player"){
+			BallInside=true;
+			ChangePosAndMoveDirect(((GreedSeed)other.GetComponent("GreedSeed")).NumCoin);
+		}
+	}
+	void OnTriggerExit(Collider other){
+		if(other.tag=="Player")
+			BallInside=false;
+	}
 	public void OnPauseGame(){
 		bPause=true;
 	}
