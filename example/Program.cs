@@ -11,7 +11,7 @@ public static class Host
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
-		Engine.Load(args.Length > 0 ? args[0] : "Logo");
+		Do("load " + (args.Length > 0 ? args[0] : "Logo"));
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{

@@ -91,25 +91,14 @@ public static class Scenes
 		select.m_StageBtn = tiles;
 	}
 
-	// One stage for every name. GameMain is added last, so that its opening pause reaches objects
-	// that have started.
+	// One stage for every name. MyCamera and its GameMain come last, so that GameMain's opening
+	// pause reaches objects that have started, and its pause after a restart follows theirs.
 	static void Stage()
 	{
 		Texture[] digits = Textures("digit", 10);
 		Obj("StartPoint", 0, 1, 0);
-		GameObject center = Obj("CameraCenter", 0, 1, 0);
-		GameObject cam = Obj("MyCamera", -3, 3, 0, center);
-		cam.transform.localRotation = Quaternion.Euler(43, 90, 0);
-		With<Camera>(cam);
-		AudioSource[] audio = { With<AudioSource>(cam), With<AudioSource>(cam) };
-		GameObject game = Obj("GamePage");
-		GameObject pause = Obj("PausePage");
-		GameObject info = Obj("ShowInfo", 0.1f, 0.1f);
-		With<GUITexture>(info).pixelInset = new Rect(0, 0, 640, 384);
-		info.SetActive(false);
-
 		GameObject light = Obj("GBLight");
-		With<GBLight>(light).m_Camera = cam.transform;
+		GBLight gbLight = With<GBLight>(light);
 		GameObject bean = Obj("GreenBean", 0, 1, 0, null, "Player");
 		With<Rigidbody>(bean);
 		With<Collider>(bean);
@@ -211,6 +200,17 @@ public static class Scenes
 			move.m_MagicLight[i] = Obj("MagicLight" + i, i, 0.5f, -1, land);
 		move.NumCoin = 2;
 
+		GameObject center = Obj("CameraCenter", 0, 1, 0);
+		GameObject cam = Obj("MyCamera", -3, 3, 0, center);
+		cam.transform.localRotation = Quaternion.Euler(43, 90, 0);
+		With<Camera>(cam);
+		AudioSource[] audio = { With<AudioSource>(cam), With<AudioSource>(cam) };
+		GameObject game = Obj("GamePage");
+		GameObject pause = Obj("PausePage");
+		GameObject info = Obj("ShowInfo", 0.1f, 0.1f);
+		With<GUITexture>(info).pixelInset = new Rect(0, 0, 640, 384);
+		info.SetActive(false);
+		gbLight.m_Camera = cam.transform;
 		GameMain gm = With<GameMain>(cam);
 		gm.m_Page[0] = gm.m_UIGame = game;
 		gm.m_Page[1] = gm.m_UIPause = pause;

@@ -25,7 +25,7 @@ public abstract class Play
 
 	protected void Start(string scene, params string[] commands)
 	{
-		Engine.Load(scene);
+		Do("load " + scene);
 		Do(commands);
 	}
 
