@@ -2,6 +2,7 @@
 // commands, with PlayerPrefs in a file of the tests' own and the printed lines kept.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -42,5 +43,16 @@ public abstract class Play
 	protected static int Pref(string key) { return PlayerPrefs.GetInt(key, -1); }
 	protected static string Texture(string name) { return Get<GUITexture>(name).texture?.name; }
 	protected static void Near(float expected, float actual, float within = 0.01f) { Assert.InRange(actual, expected - within, expected + within); }
+	protected static void Angle(float expected, float actual) { Near(0, (float)Math.IEEERemainder(actual - expected, 360), 0.5f); }
+	protected static float Yaw(string name) { return Get(name).transform.eulerAngles.y; }
+	protected static bool[] Shown(string name, int n) { return Enumerable.Range(0, n).Select(i => Get<GUITexture>(name + i).enabled).ToArray(); }
 	protected string Printed { get { return Out.ToString(); } }
+	protected int Count(string line) { return Printed.Split('\n').Count(l => l.Trim() == line); }
+
+	// The real flow into a stage: select its tile, then press the start button.
+	protected void Playing(int stage = 1)
+	{
+		Prefs(("CurrentMaxStageIndex", stage));
+		Start("SelectionList", "tap Tile" + stage, "tap BtnStartGame");
+	}
 }
