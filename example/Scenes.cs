@@ -26,6 +26,14 @@ public static class Scenes
 
 	static T With<T>(GameObject o) where T : Component, new() { return o.AddComponent<T>(); }
 
+	// An object with a sphere collider and the script that answers its contacts.
+	static T Trigger<T>(string name, float x, float radius = 0.5f) where T : MonoBehaviour, new()
+	{
+		GameObject o = Obj(name, x);
+		With<Collider>(o).radius = radius;
+		return With<T>(o);
+	}
+
 	// A GUITexture positioned in viewport units with an 800x480 pixelInset.
 	static GUITexture Gui(string name, GameObject page, float x, float y, float w, float h, string texture = null)
 	{
@@ -108,12 +116,10 @@ public static class Scenes
 		seed.m_GBLight = light.transform;
 		Obj("GSeedShadow");
 
-		GameObject check = Obj("CheckPoint", 10, 0, 0);
-		GameObject checkLight = Obj("CheckLight", 0, 1, 0, check);
+		CheckPoint check = Trigger<CheckPoint>("CheckPoint", 10);
+		check.m_light = Obj("CheckLight", 0, 1, 0, check.gameObject);
 		for (int i = 0; i < 2; i++)
-			With<ParticleSystem>(Obj("CheckParticle" + i, 0, 0, 0, checkLight)).startColor = new Color(1, 0.844f, 0.453f, 1);
-		With<Collider>(check);
-		With<CheckPoint>(check).m_light = checkLight;
+			With<ParticleSystem>(Obj("CheckParticle" + i, 0, 0, 0, check.m_light)).startColor = new Color(1, 0.844f, 0.453f, 1);
 
 		for (int i = 1; i <= 2; i++)
 		{
@@ -129,8 +135,7 @@ public static class Scenes
 			c.m_GrayLight = glow;
 		}
 
-		BallTurnOn turnOn = With<BallTurnOn>(Obj("BallSwitch", 15, 1, 0));
-		With<Collider>(turnOn.gameObject);
+		BallTurnOn turnOn = Trigger<BallTurnOn>("BallSwitch", 15);
 		Rigidbody[] balls = Enumerable.Range(1, 2).Select(i => Obj("Ball" + i, 15, 1, 2 * i, null, "Ball")).Select(b =>
 		{
 			With<Collider>(b);
@@ -146,15 +151,11 @@ public static class Scenes
 		With<RoleRotate>(Obj("Role", 32, 1, 0));
 		With<RotateAround>(Obj("Orbiter", 33, 1, 0)).obj = alter.transform;
 		With<Path030>(Obj("Swing", 35, 0, 0));
-		GameObject leaf = Obj("Leaf", 37, 0, 0);
-		With<Collider>(leaf);
-		Animation leafAnimation = With<Animation>(leaf);
-		leafAnimation.clip = "leaf";
-		With<Leaf01>(leaf).ani = leafAnimation;
+		Leaf01 leaf = Trigger<Leaf01>("Leaf", 37);
+		leaf.ani = With<Animation>(leaf.gameObject);
+		leaf.ani.clip = "leaf";
 
-		GameObject noGood = Obj("NoGood", 40, 0, 0);
-		With<Collider>(noGood);
-		NoGood ng = With<NoGood>(noGood);
+		NoGood ng = Trigger<NoGood>("NoGood", 40);
 		ng.m_smoke = Obj("Smoke", 40, 1, 0);
 		ng.m_coin = Obj("NoGoodCoin", 40, 1, 1);
 		ng.m_coin.SetActive(false);
@@ -167,9 +168,7 @@ public static class Scenes
 			ng.m_materialIndex[i] = i;
 		}
 
-		GameObject director = Obj("Director", 45, 0, 0);
-		With<Collider>(director);
-		Director001_2 show = With<Director001_2>(director);
+		Director001_2 show = Trigger<Director001_2>("Director", 45);
 		show.ObjectNum = 2;
 		for (int i = 0; i < 2; i++)
 		{
@@ -180,15 +179,14 @@ public static class Scenes
 		}
 		With<Director001>(Obj("Director001", 46, 0, 0));
 
-		With<ObjTurnRight>(With<Collider>(Obj("TurnRight", 50, 0, 0)).gameObject).Angular = 270;
-		With<ObjTurnRight>(With<Collider>(Obj("TurnBack", 52, 0, 0)).gameObject).Angular = 0;
-		With<FinishStage>(With<Collider>(Obj("Finish", 60, 0, 0)).gameObject);
+		Trigger<ObjTurnRight>("TurnRight", 50).Angular = 270;
+		Trigger<ObjTurnRight>("TurnBack", 52).Angular = 0;
+		Trigger<FinishStage>("Finish", 60);
 		With<Animation>(Obj("Object_burgeon", 61, 0, 0)).clip = "Take 001";
 
-		GameObject land = Obj("MoveLand", 70, 0, 0);
-		With<Collider>(land).radius = 2;
+		MoveLand move = Trigger<MoveLand>("MoveLand", 70, 2);
+		GameObject land = move.gameObject;
 		Audio(land, "land");
-		MoveLand move = With<MoveLand>(land);
 		move.oFrom = Obj("LandFrom", 70, 0, 0).transform;
 		move.oTo = Obj("LandTo", 76, 0, 0).transform;
 		move.m_Land = Obj("Land", 0, 0, 0, land);

@@ -89,7 +89,6 @@ namespace UnityEngine
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public override string ToString() { return FormattableString.Invariant($"({r:0.###}, {g:0.###}, {b:0.###}, {a:0.###})"); }
 	}
 

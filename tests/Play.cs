@@ -20,6 +20,7 @@ public abstract class Play
 		PlayerPrefs.Load();
 		Screen.currentResolution = new Resolution { width = 800, height = 480 };
 		Input.acceleration = new Vector3(0, 0, 0);
+		Input.keys.Clear();
 		Engine.quit = false;
 		Scenes.Register();
 	}
