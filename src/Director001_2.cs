@@ -69,6 +69,8 @@ public class Director001_2 : MonoBehaviour
 	{
 		int i=0;
 
+		// Re-entering cancels any pending hide countdown.
+		m_state = 0;
 		// The check uses only the first animation, so it blocks replays while that one runs.
 		if(! ani[0].isPlaying)
 		{
@@ -77,8 +79,6 @@ public class Director001_2 : MonoBehaviour
 				obj[i].renderer.enabled=true;
 				ani[i].Play(); 
 			}
-			// Re-entering cancels any pending hide countdown.
-			m_state = 0;
 			// A negative sound index turns the sound off.
 			if(soundIndx>=0)
 					GM.SoundPlay(0,soundIndx);  
