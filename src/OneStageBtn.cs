@@ -91,10 +91,10 @@ public class OneStageBtn : MonoBehaviour {
 		int div=0;
 		int digit=0;
 		if(bb==true){
-			num=m_Stage;
+			num=m_Stage%100;
 			div=10;
 			// Only the last two digits are drawn. Stage 7 gives digits 0 and 7, and stage 123
-			// would index m_Num with 12.
+			// gives 2 and 3.
 			for(i=0;i<2;i++)
 			{
 				digit=num/div;
