@@ -27,6 +27,7 @@ public class MoveLand : MonoBehaviour {
 	int CurrentNumCoin;
 	int OldNumCoin;
 	bool bPlaySound;
+	Quaternion startRot;
 	// Use this for initialization
 	void Start (){
 		GMain=(GameMain)GameObject.Find("MyCamera").GetComponentInChildren(typeof(GameMain));
@@ -42,6 +43,7 @@ public class MoveLand : MonoBehaviour {
 		distance=Vector3.Distance(oFrom.position,oTo.position);
 		Vector3 vDir=oTo.position-oFrom.position;
 		transform.position=oFrom.position;
+		startRot=transform.rotation;
 		OnReStartApplication();
 		
 		// Travel speed is 1.5 units per second. For a 6-unit path, sec is 4 and SpeedVector is a
@@ -242,6 +244,8 @@ public class MoveLand : MonoBehaviour {
 	/// </summary>
 	public void OnReStartApplication(){
 		
+		transform.position=oFrom.position;
+		transform.rotation=startRot;
 		bPause=false;
 		m_State=-1;
 		OldNumCoin=0;
