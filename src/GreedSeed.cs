@@ -34,7 +34,8 @@ public class GreedSeed : MonoBehaviour
 		ChangeMaterialForGame(m_massIndex);
 		m_Camera=GameObject.Find("MyCamera").transform;
 		m_CameraCenter=GameObject.Find("CameraCenter");
-		m_Shadow=GameObject.Find("GSeedShadow").transform;
+		GameObject ShadowObj=GameObject.Find("GSeedShadow");
+		if(ShadowObj!=null)m_Shadow=ShadowObj.transform;
 		m_speed=new Vector3(0,0,0);
 		if(m_Shadow==null)Debug.Log("Can't find Shadow!!");
 		StartGameobj=GameObject.Find("StartPoint");
