@@ -69,6 +69,8 @@ public class MenuTests : Play
 		Assert.Equal(("digit0", "digit2"), (Texture("Tile2Digit0"), Texture("Tile2Digit1")));
 		Assert.Equal("1234", Get<GUIText>("Tile2Score").text);
 		Assert.Equal(new[] { true, true, false }, Shown("Tile2Star", 3));
+		Do("send Tile2 SetStage 123");
+		Assert.Equal(("digit2", "digit3"), (Texture("Tile2Digit0"), Texture("Tile2Digit1")));
 		Assert.Equal("closed", Texture("Tile8"));
 		Do("tap Tile7");
 		Assert.Contains("level Stage007", Printed);

@@ -160,6 +160,8 @@ public class StageTests : Play
 		Assert.True(Get<Renderer>("Show0").enabled);
 		Do("wait 0.2");
 		Assert.False(Get<Renderer>("Show0").enabled || Get<Renderer>("Show1").enabled);
+		Do("enter Director", "exit Director", "enter Director", "wait 10.5");
+		Assert.True(Get<Renderer>("Show0").enabled);
 	}
 
 	[Fact]
@@ -182,6 +184,9 @@ public class StageTests : Play
 		Assert.Equal(Pos("MoveLand") + new Vector3(0, 1.5f, 0), Pos("GreenBean"));
 		Do("wait 2.1");
 		Near(76, Pos("MoveLand").x, 0.1f);
+		Do("send MoveLand OnReStartApplication");
+		Assert.Equal(Pos("LandFrom"), Pos("MoveLand"));
+		Angle(0, Yaw("MoveLand"));
 	}
 
 	[Fact]
