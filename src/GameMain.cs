@@ -112,12 +112,12 @@ public class GameMain : MonoBehaviour
 		int yy = 0;
 		m_SeedNum = PlayerPrefs.GetInt("SeedNum");
 		m_CurrentStage = PlayerPrefs.GetInt("CurrentStageIndex");
-		// Splits the stage index into two digits, e.g. 17 gives tens 1 and units 7. Indices of 100
-		// or more would index past m_Num.
+		// Splits the stage index into two digits, e.g. 17 gives tens 1 and units 7; of 100 or
+		// more only the last two digits are shown.
 		xx = m_CurrentStage / 10;
 		yy = m_CurrentStage - xx*10;
 		m_StageNum[0].texture = m_Num[yy];
-		m_StageNum[1].texture = m_Num[xx];
+		m_StageNum[1].texture = m_Num[xx % 10];
 	}
 
 	public virtual void ScreenSetup()
