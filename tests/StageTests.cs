@@ -19,6 +19,9 @@ public class StageTests : Play
 		Assert.True(Get<Rigidbody>("GreenBean").velocity.z > 19);
 		Assert.Equal(new[] { "digit2", "digit0", "digit0", "digit0" }, Enumerable.Range(0, 4).Select(i => Texture("Time" + i)));
 		Assert.True(Vector3.Distance(Pos("GreenBean"), Pos("CameraCenter")) < 0.5f);
+		Prefs(("CurrentStageIndex", 123));
+		Do("load Stage012");
+		Assert.Equal(("digit3", "digit2"), (Texture("StageNum0"), Texture("StageNum1")));
 	}
 
 	[Fact]
