@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class GameMain : MonoBehaviour
@@ -459,54 +458,39 @@ public class GameMain : MonoBehaviour
 
 	public virtual void ApplicationPause()
 	{
-		object[] allObjects = null;
-		GameObject temp = default(GameObject);
+		GameObject[] allObjects = null;
 		m_bPause = true;
 		Debug.Log("Pause.....");
 		allObjects = (GameObject[])GameObject.FindObjectsOfType(typeof(GameObject));
 		// Broadcasts to every GameObject in the scene. Objects without the handler are skipped
 		// because the receiver is not required.
-		foreach (object item in allObjects)
+		foreach (GameObject item in allObjects)
 		{
-			GameObject anotherObj = (GameObject)(item as GameObject);
-			if (anotherObj == null)
-				anotherObj = (GameObject)RuntimeServices.Coerce(item, typeof(GameObject));
-			temp = anotherObj;
-			temp.SendMessage("OnPauseGame", SendMessageOptions.DontRequireReceiver);
+			item.SendMessage("OnPauseGame", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	public virtual void ApplicationResume()
 	{
-		object[] allObjects = null;
-		GameObject temp = default(GameObject);
+		GameObject[] allObjects = null;
 		m_bPause = false;
 		allObjects = (GameObject[])GameObject.FindObjectsOfType(typeof(GameObject));
-		foreach (object item in allObjects)
+		foreach (GameObject item in allObjects)
 		{
-			GameObject anotherObj = (GameObject)(item as GameObject);
-			if (anotherObj == null)
-				anotherObj = (GameObject)RuntimeServices.Coerce(item, typeof(GameObject));
-			temp = anotherObj;
-			temp.SendMessage("OnResumeGame", SendMessageOptions.DontRequireReceiver);
+			item.SendMessage("OnResumeGame", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	public virtual void ApplicationReStart(int index)
 	{
-		object[] allObjects = null;
-		GameObject temp = default(GameObject);
+		GameObject[] allObjects = null;
 		m_bBegin = true;
 		m_bPause = true;
 		m_GSeed.ChangeMaterialForGame(1);
 		allObjects = (GameObject[])GameObject.FindObjectsOfType(typeof(GameObject));
-		foreach (object item in allObjects)
+		foreach (GameObject item in allObjects)
 		{
-			GameObject anotherObj = (GameObject)(item as GameObject);
-			if (anotherObj == null)
-				anotherObj = (GameObject)RuntimeServices.Coerce(item, typeof(GameObject));
-			temp = anotherObj;
-			temp.SendMessage("OnReStartGame", index, SendMessageOptions.DontRequireReceiver);
+			item.SendMessage("OnReStartGame", index, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using Boo.Lang.Runtime;
 
 namespace UnityEngine
 {
@@ -73,7 +72,7 @@ namespace UnityEngine
 			ParameterInfo[] p = m.GetParameters();
 			try
 			{
-				m.Invoke(c, p.Length == 0 ? null : new[] { RuntimeServices.Coerce(value, p[0].ParameterType) });
+				m.Invoke(c, p.Length == 0 ? null : new[] { value == null || p[0].ParameterType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, p[0].ParameterType) });
 			}
 			catch (TargetInvocationException e)
 			{
