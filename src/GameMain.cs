@@ -87,7 +87,7 @@ public class GameMain : MonoBehaviour
 		m_pathLength[22] = 120;
 		m_GameTime = 0;
 		m_Seed = GameObject.Find("GreenBean");
-		m_GSeed = ((GreedSeed)m_Seed.GetComponent("GreedSeed"));
+		m_GSeed = (GreedSeed)m_Seed.GetComponent("GreedSeed");
 		m_CameraCenter = GameObject.Find("CameraCenter");
 		m_Camera = GameObject.Find("MyCamera");
 		m_RotateY = 0;
@@ -122,8 +122,8 @@ public class GameMain : MonoBehaviour
 	public virtual void ScreenSetup()
 	{
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		m_ScreenWidth = (float)Screen.currentResolution.width;
-		m_ScreenHeight = (float)Screen.currentResolution.height;
+		m_ScreenWidth = Screen.currentResolution.width;
+		m_ScreenHeight = Screen.currentResolution.height;
 		AdjustAllUI();
 		m_Page[0].SetActive(true);
 	}
@@ -140,14 +140,13 @@ public class GameMain : MonoBehaviour
 		else if (Input.GetKey(KeyCode.S))
 			 m_Seed.GetComponent<Rigidbody>().AddForce(-ForwardVector, ForceMode.Force);
 		else {
-			float xx = CurrentRotateY;
-			if (xx == 0)
+			if (CurrentRotateY == 0)
 				SensorInput = new Vector3(Input.acceleration.y, Input.acceleration.z, -Input.acceleration.x);
-			else if (xx == 90)
+			else if (CurrentRotateY == 90)
 				SensorInput = new Vector3(-Input.acceleration.x, Input.acceleration.z, -Input.acceleration.y);
-			else if (xx == 180)
+			else if (CurrentRotateY == 180)
 				SensorInput = new Vector3(-Input.acceleration.y, Input.acceleration.z, Input.acceleration.x);
-			else if (xx == 270)
+			else if (CurrentRotateY == 270)
 				SensorInput = new Vector3(Input.acceleration.x, Input.acceleration.z, Input.acceleration.y);
 			// Normalising makes the push independent of how far the device is tilted: only the
 			// direction counts, scaled by m_BallForce.
@@ -180,7 +179,7 @@ public class GameMain : MonoBehaviour
 			else
 				m_Right = true;
 		}
-		Debug.Log((((("Target: " + m_TargetAnglar) + ", ") + CurrentRotateY)));
+		Debug.Log("Target: " + m_TargetAnglar + ", " + CurrentRotateY);
 	}
 
 	public virtual void Update()
@@ -289,12 +288,12 @@ public class GameMain : MonoBehaviour
 				stars = 0;
 				rate = 0.1f;
 			}
-			Debug.Log((((((((((((time_rate + ",") + m_pathLength[m_CurrentStage-1]) + ",") + m_GameTime) + ",") + rate)))))));
+			Debug.Log(time_rate + "," + m_pathLength[m_CurrentStage-1] + "," + m_GameTime + "," + rate);
 			// Score = time_rate*8000*sqrt(stage)*rate + 5000*sqrt(stage). Example for stage 1 at
 			// time_rate 1.1: 1.1*8000*1.6 + 5000 = 19080.
 			score = time_rate*8000*Mathf.Sqrt(m_CurrentStage);
 			m_Score = (int)(score*rate + 5000*Mathf.Sqrt(m_CurrentStage));
-			Debug.Log((("Game Score: " + m_Score)));
+			Debug.Log("Game Score: " + m_Score);
 			PlayerPrefs.SetInt("CurrentScore", m_Score);
 			PlayerPrefs.SetInt("CurrentStarNum", stars);
 			PlayerPrefs.Save();
@@ -311,7 +310,7 @@ public class GameMain : MonoBehaviour
 			Vector3 move = m_mousePos - m_StartPos;
 			// Swipe width is measured against 800 pixels; a horizontal drag over 30 percent of
 			// that turns the view by 90 degrees.
-			float rate = move.x/(float)800;
+			float rate = move.x/800;
 			if (rate > 0.3f)
 			{
 				m_CameraCenter.transform.Rotate(0, 90, 0);
@@ -353,26 +352,25 @@ public class GameMain : MonoBehaviour
 					CurrentRotateY -= 360;
 				if (CurrentRotateY < 0)
 					CurrentRotateY += 360;
-				Debug.Log((("Current " + CurrentRotateY)));
-				float cc = CurrentRotateY;
+				Debug.Log("Current " + CurrentRotateY);
 				// Keyboard push directions follow the camera heading in the same way as the tilt
 				// mapping.
-				if (cc == 0)
+				if (CurrentRotateY == 0)
 				{
 					ForwardVector = new Vector3(forcePower, 0, 0);
 					RightVector = new Vector3(0, 0, forcePower);
 				}
-				else if (cc == 90)
+				else if (CurrentRotateY == 90)
 				{
 					ForwardVector = new Vector3(0, 0, -forcePower);
 					RightVector = new Vector3(forcePower, 0, 0);
 				}
-				else if (cc == 180)
+				else if (CurrentRotateY == 180)
 				{
 					ForwardVector = new Vector3(-forcePower, 0, 0);
 					RightVector = new Vector3(0, 0, -forcePower);
 				}
-				else if (cc == 270)
+				else if (CurrentRotateY == 270)
 				{
 					ForwardVector = new Vector3(0, 0, forcePower);
 					RightVector = new Vector3(-forcePower, 0, 0);
@@ -397,10 +395,9 @@ public class GameMain : MonoBehaviour
 
 	public virtual void OperateMenu()
 	{
-		bool menuActive = true;
 		// Only one of the game and pause panels is expected to be active; clicks are routed by
 		// whichever is active.
-		if (m_UIGame.active == menuActive)
+		if (m_UIGame.active)
 		{
 			m_bMouseClick = false;
 			if (m_BtnCamera.HitTest(m_mousePos))
@@ -428,7 +425,7 @@ public class GameMain : MonoBehaviour
 				m_bPause = false;
 			}
 		}
-		else if (m_UIPause.active == menuActive)
+		else if (m_UIPause.active)
 			if (m_BtnBackMMenu.HitTest(m_mousePos))
 			{
 				SoundPlay(0, 3);
@@ -563,17 +560,15 @@ public class GameMain : MonoBehaviour
 				// While the camera button is held, the camera rises to at most 40 and tilts down
 				// to at most 85 degrees.
 				if (xx > 40) xx = 40;
-				float vv;
 				Vector3 v = transform.position;
-				v.y = vv = xx;
+				v.y = xx;
 				transform.position = v;
 				xx = transform.rotation.eulerAngles.x;
 				xx += 80*dt;
 				if (xx > 85) xx = 85;
-				float tt1;
 				Quaternion move = transform.rotation;
 				Vector3 v1 = move.eulerAngles;
-				v1.x = tt1 = xx;
+				v1.x = xx;
 				move.eulerAngles = v1;
 				transform.rotation = move;
 			}
@@ -593,17 +588,15 @@ public class GameMain : MonoBehaviour
 					tt = cc + 3;
 					bStopMoving = true;
 				}
-				float uu;
 				Vector3 v2 = transform.position;
-				v2.y = uu = tt;
+				v2.y = tt;
 				transform.position = v2;
 				xx = transform.rotation.eulerAngles.x;
 				xx -=80 * dt;
 				if (xx < 43) xx = 43;
-				float ss;
 				Quaternion move1 = transform.rotation;
 				Vector3 v3 = move1.eulerAngles;
-				v3.x = ss = xx;
+				v3.x = xx;
 				move1.eulerAngles = v3;
 				transform.rotation = move1;
 				if (bStopMoving && (xx == 43))
@@ -642,7 +635,7 @@ public class GameMain : MonoBehaviour
 		GUITexture mT = default(GUITexture);
 		Vector3 tv = default(Vector3);
 		size = its.Length;
-		Debug.Log((size + "  0"));
+		Debug.Log(size + "  0");
 		for (ii = 0; ii<size; ii++)
 		{
 			mT = its[ii].guiTexture;
@@ -667,20 +660,14 @@ public class GameMain : MonoBehaviour
 		Vector3 pos_V3 = default(Vector3);
 		// Sizes were authored for 800x480. For example a 400x240 inset on a 1600x960 screen
 		// becomes 800x480.
-		scale_w = w / (float)800;
-		scale_h = h / (float)480;
-		float ww = m_ScreenWidth*scale_w;
-		Rect h1 = m_UI.pixelInset;
-		float f1;
-		h1.width = f1 = ww;
-		Rect h3 = h1;
-		m_UI.pixelInset = h3;
-		float hh = m_ScreenHeight*scale_h;
-		Rect r = m_UI.pixelInset;
-		float f2;
-		r.height = f2 = hh;
-		Rect r2 = r;
-		m_UI.pixelInset = r2;
+		scale_w = w / 800f;
+		scale_h = h / 480f;
+		Rect inset = m_UI.pixelInset;
+		inset.width = m_ScreenWidth*scale_w;
+		m_UI.pixelInset = inset;
+		inset = m_UI.pixelInset;
+		inset.height = m_ScreenHeight*scale_h;
+		m_UI.pixelInset = inset;
 		// A position of (0, 0) means centre the element: the free space is split on both sides.
 		if ((x == 0) && (y == 0))
 		{
