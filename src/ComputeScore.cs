@@ -159,7 +159,7 @@ public class ComputeScore : MonoBehaviour
 			m_State = 5;
 			break;
 		case 5:
-			DoSomething();
+			OperateMenu();
 			break;
 		}
 	}
@@ -168,7 +168,7 @@ public class ComputeScore : MonoBehaviour
 
 	}
 	
-	public void DoSomething () 
+	public void OperateMenu () 
 	{
 		
 		Vector3 mousePos = new Vector3 ();
@@ -243,18 +243,18 @@ public class ComputeScore : MonoBehaviour
 	public void ShowScore (int score, GUITexture[] m_GUI) 
 	{
 		int	i = 0;
-		int hundreds=0;
-		int count=0;
+		int digit=0;
+		int div=0;
 
-		count = 100000;
+		div = 100000;
 		int n=score;
 		
 		for (i=0;i<6;i++) 
 		{
-			hundreds=n/count;
-			n=n-hundreds*count;
-			count=count/10; 
-			m_GUI[i].texture= Num[hundreds];
+			digit=n/div;
+			n=n-digit*div;
+			div=div/10; 
+			m_GUI[i].texture= Num[digit];
 		}
 	}
 	

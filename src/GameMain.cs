@@ -184,7 +184,7 @@ public class GameMain : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int ms = 0;
+		int seconds = 0;
 		int xx = 0;
 		int tt = 0;
     
@@ -203,12 +203,12 @@ public class GameMain : MonoBehaviour
 					m_GameTime += dt;
 					// Shows whole elapsed seconds as four digits, thousands first; m_BTime[3]
 					// holds the leading digit. Times from 10000 s up would index past m_Num.
-					ms = (int)Mathf.Floor(m_GameTime);
+					seconds = (int)Mathf.Floor(m_GameTime);
 					xx = 1000;
 					for (int ii = 0; ii<4; ii++)
 					{
-						tt = ms / xx;
-						ms %= xx;
+						tt = seconds / xx;
+						seconds %= xx;
 						xx /= 10;
 						m_BTime[3-ii].texture = m_Num[tt];
 					}
