@@ -82,11 +82,10 @@ public class CheckPoint : MonoBehaviour
 	{
 		Component[] components = null;
 
-		Component item = null;
 		// Every particle system under the light object is recoloured, not just the first.
 		components = m_light.GetComponentsInChildren (typeof(ParticleSystem));
-		foreach (Component item_loopVariable in components) 
-		{item = item_loopVariable;
+		foreach (Component item in components) 
+		{
 			item.gameObject.particleSystem.startColor = cc;
 		}
 	}

@@ -59,13 +59,10 @@ public class ComputeScore : MonoBehaviour
 	
 	public void InitData () 
 	{
-      int i = 0; 
 		int mm = 0;
-		int nn = 0;
 
 		string index = null;
 		//获取过关最大数
-		m_MaxStage=PlayerPrefs.GetInt ("MaxStage");
 		m_MaxStage=PlayerPrefs.GetInt ("MaxStage");
 		
 		//获取当前要闯的关数
@@ -326,7 +323,7 @@ public class ComputeScore : MonoBehaviour
 		GUITexture item = null;
 		Vector3 pos =new Vector3 ();
 
-		length = System.Linq.Enumerable.Count(components);
+		length = components.Length;
 Debug.Log (length + "  0");
 
 		for (i2=0;i2<length;i2++) 

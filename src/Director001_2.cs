@@ -41,7 +41,6 @@ public class Director001_2 : MonoBehaviour
 
 	public void Update () 
 	{
-		float dt = 0;
 		int i=0;
 
 		switch (m_state) 

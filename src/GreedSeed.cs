@@ -61,7 +61,6 @@ public class GreedSeed : MonoBehaviour
 	void FixedUpdate(){
 		Vector3 vPos=transform.position;
 		Vector3 speed=rigidbody.velocity;
-		Vector3 vVelocity;
 		if(m_CameraCenter!=null)
 			m_CameraCenter.transform.position=vPos;
 		m_GBLight.LookAt(m_Camera.position);
@@ -117,7 +116,7 @@ public class GreedSeed : MonoBehaviour
 		case 0:
 			rigidbody.mass=0.5f;//halimate
 			m_massIndex=index;
-			renderer.material.SetTexture("_MainTex",(Texture)m_Texture[index]);
+			renderer.material.SetTexture("_MainTex",m_Texture[index]);
 			break;
 		case 1:
 			rigidbody.mass=1.0f;//porcelain
