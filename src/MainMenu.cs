@@ -19,8 +19,8 @@ public class MainMenu : MonoBehaviour
 	
 	void Start () 
 	{
-		// -1 keeps the screen from dimming while on the menu.
-		Screen.sleepTimeout=-1;
+		// Keeps the screen from dimming while on the menu.
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		m_ScreenWidth=Screen.currentResolution.width;
 		m_ScreenHeight=Screen.currentResolution.height;
 

@@ -13,7 +13,7 @@ public class MyLogo : MonoBehaviour {
 
 	void Start () {
 		m_time=0;
-		Screen.sleepTimeout=-1;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		v=0;
 	}
 	
