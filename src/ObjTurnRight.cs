@@ -14,9 +14,9 @@ public class ObjTurnRight : MonoBehaviour {
 		if (other.tag == "Player")
 		{
 			// Assumes anything tagged Player has a GreedSeed component.
-			GreedSeed m_gman = (GreedSeed)other.gameObject.GetComponent("GreedSeed");
-			Debug.Log(m_gman);
-			m_gman.SetCameraAnglur(Angular);
+			GreedSeed seed = (GreedSeed)other.gameObject.GetComponent("GreedSeed");
+			Debug.Log(seed);
+			seed.SetCameraAnglur(Angular);
 		}
 	}
 	
